@@ -928,9 +928,12 @@ namespace Frm_ParamEdit
                         {
                             dataGridView1.Rows[e.RowIndex].Cells[i].Style.BackColor = Color.Yellow;
                         }
-                        // A row that stays different is added again on each change, so the list
-                        // can hold duplicates. Remove takes out only one copy.
-                        m_listDifferentRows.Add(e.RowIndex);
+                        // A row that stays different is listed once, so that the Remove below
+                        // clears it when it becomes equal.
+                        if (!m_listDifferentRows.Contains(e.RowIndex))
+                        {
+                            m_listDifferentRows.Add(e.RowIndex);
+                        }
                         if (!m_bPauseDrawDiffBar)
                         {
                             drawDiffBar();
