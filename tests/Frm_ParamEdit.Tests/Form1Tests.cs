@@ -77,7 +77,7 @@ namespace Frm_ParamEdit.Tests
             Assert.True(Item("closeFileToolStripMenuItem").Enabled);
 
             Item("closeFileToolStripMenuItem").PerformClick();
-            Raise(grid, "OnDragDrop", Drop(right));
+            Assert.Empty(Answer(() => Raise(grid, "OnDragDrop", Drop(right))));
             Assert.Equal(File.ReadAllLines(right), Values(2));
             Assert.False(grid.Columns[3].Visible);
         }
