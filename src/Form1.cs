@@ -50,6 +50,7 @@ namespace Frm_ParamEdit
         private List<int> m_listDifferentRows;
         private int m_nColIndex;
         private int m_nRowIndex;
+        private int m_nEnterRowIndex;
         #endregion Param
 
         /// <summary>
@@ -131,16 +132,16 @@ namespace Frm_ParamEdit
                 // quotes. For "\"C:\X\srv.exe\"" this gives C:\X\srv.exe, and the directory is
                 // then C:\X. An unquoted value would lose real characters.
                 s = s.Substring(1, s.Length - 2);
+                rk.Close();
             }
 
-            string dir = Path.GetDirectoryName(s);
+            string dir = s == "" ? "" : Path.GetDirectoryName(s);
             return dir + @"\Syntec.OpenCNC.dll";
         }
 
         /// <summary>
         /// The schema length sets m_intParamSize, and every loop over grid rows depends on it. If
-        /// GetSchema throws, Application.Exit only posts the quit, so execution continues with the
-        /// one-element placeholder array and m_intParamSize becomes 1.
+        /// GetSchema throws, Application.Exit only posts the quit, so the load stops there.
         /// </summary>
         private void Form1_Load(object sender, EventArgs e)
         {
@@ -153,6 +154,7 @@ namespace Frm_ParamEdit
             {
                 MessageBox.Show(ex.ToString());
                 Application.Exit();
+                return;
             }
             m_intParamSize = sch.Length;
 
@@ -259,9 +261,7 @@ namespace Frm_ParamEdit
             }
         }
         /// <summary>
-        /// Scans each directory's *.xml files into m_StringList. A missing directory ends the whole
-        /// scan with return, not just that one directory, so the second directory is skipped if the
-        /// first is absent.
+        /// Scans each directory's *.xml files into m_StringList. A missing directory is skipped.
         /// </summary>
         private void RefreshCultureString(params string[] directory)
         {
@@ -271,7 +271,7 @@ namespace Frm_ParamEdit
 
                 if (!Directory.Exists(dir))
                 {
-                    return;
+                    continue;
                 }
 
                 string[] files = Directory.GetFiles(dir, "*.xml");
@@ -597,7 +597,7 @@ namespace Frm_ParamEdit
             // Matches an exact parameter number in column 0, or a substring of the name in column
             // 1. Repeating the same text continues from the last hit. New text restarts from the
             // top.
-            string inputreString = Microsoft.VisualBasic.Interaction.InputBox(m_dicContentString["NumberOrKeyword"], m_dicContentString["Search"], m_sLastSearchString, Location.X + 100, Location.X + 100);
+            string inputreString = Microsoft.VisualBasic.Interaction.InputBox(m_dicContentString["NumberOrKeyword"], m_dicContentString["Search"], m_sLastSearchString, Location.X + 100, Location.Y + 100);
             
             if (inputreString != "")
             {
@@ -683,10 +683,9 @@ namespace Frm_ParamEdit
             }
             if (e.KeyChar == '\r')
             {
-                // The DataGridView moves the current cell down one row before KeyPress sees Enter.
-                // Stepping back one row re-targets the row the user was on. On the last row no
-                // move happens, so this targets the row above.
-                m_nRowIndex -= 1;
+                // The DataGridView moves the current cell down one row, except on the last row,
+                // before KeyPress sees Enter. KeyDown kept the row the user was on.
+                m_nRowIndex = m_nEnterRowIndex;
                 dataGridView1.CurrentCell = dataGridView1.Rows[m_nRowIndex].Cells[m_nColIndex];
                 ChangeParam();
             }
@@ -715,7 +714,7 @@ namespace Frm_ParamEdit
                 {
                     string Title = m_dicContentString["Name"] + ": " + dataGridView1.Rows[m_nRowIndex].Cells[1].Value.ToString();
                     Title = Title + "\n\n" + m_dicContentString["Value"] + ": " + dataGridView1.CurrentCell.Value.ToString();
-                    string result = Microsoft.VisualBasic.Interaction.InputBox(Title, m_dicContentString["Modify"], label1.Text, Location.X + 100, Location.X + 100);
+                    string result = Microsoft.VisualBasic.Interaction.InputBox(Title, m_dicContentString["Modify"], label1.Text, Location.X + 100, Location.Y + 100);
                     if (result != "")
                     {
                         try
@@ -734,8 +733,8 @@ namespace Frm_ParamEdit
                             }
 
                             // The grid cell is updated only after ParamPutValue succeeds, and it
-                            // stores the text exactly as typed, e.g. "007" and not "7".
-                            dataGridView1.Rows[m_nRowIndex].Cells[m_nColIndex].Value = result;
+                            // stores the number, e.g. "7" for "007".
+                            dataGridView1.Rows[m_nRowIndex].Cells[m_nColIndex].Value = value.ToString();
                         }
                         catch
                         {
@@ -754,6 +753,10 @@ namespace Frm_ParamEdit
         /// </summary>
         private void dataGridView1_KeyDown(object sender, KeyEventArgs e)
         {
+            if (e.KeyCode == Keys.Enter)
+            {
+                m_nEnterRowIndex = m_nRowIndex;
+            }
             if (e.Control && e.KeyCode == Keys.S && saveFileToolStripMenuItem.Enabled)
             {
                 saveFileToolStripMenuItem_Click(sender, e);
@@ -959,6 +962,7 @@ namespace Frm_ParamEdit
                             g.DrawLine(pen,
                                 new PointF(0, rY),
                                 new PointF(pnlDiffBar.Width, rY));
+                            pen.Dispose();
                         }
                         if (!m_bPauseDrawDiffBar)
                         {
@@ -1006,6 +1010,7 @@ namespace Frm_ParamEdit
                     g.DrawLine(pen,
                         new PointF(0, rY),
                         new PointF(pnlDiffBar.Width, rY));
+                    pen.Dispose();
                 }
             }
         }
@@ -1036,6 +1041,7 @@ namespace Frm_ParamEdit
                 drawDiffBar();
                 pen.Color = Color.Gray;
                 g.DrawRectangle(pen, 0, Mouse_Y - rectHeight / 2.0f, pnlDiffBar.Width, rectHeight);
+                pen.Dispose();
             }
             m_nLastDiffBarY = e.Y;
         }
@@ -1056,6 +1062,7 @@ namespace Frm_ParamEdit
                     g.DrawRectangle(pen, 0, m_nLastDiffBarY - rectHeight / 2.0f, pnlDiffBar.Width, rectHeight);
                     drawDiffBar();
                 }
+                pen.Dispose();
             }
         }
 
