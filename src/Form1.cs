@@ -211,10 +211,10 @@ namespace Frm_ParamEdit
                         if ((reader.HasAttributes && (reader.Name == "Message")))
                         {
                             reader.MoveToAttribute("ID");
-                            string content = reader.Value;
+                            string id = reader.Value;
                             reader.MoveToAttribute("Content");
                             string value = reader.Value;
-                            m_dicContentString.Add(content, value);
+                            m_dicContentString.Add(id, value);
                         }
                     }
                 }
@@ -340,14 +340,14 @@ namespace Frm_ParamEdit
                         if ((reader.HasAttributes && (reader.Name == "Message")))
                         {
                             reader.MoveToAttribute("ID");
-                            var content = reader.Value;
+                            var id = reader.Value;
                             reader.MoveToAttribute("Content");
                             var value = reader.Value;
-                            if (content.StartsWith( "Param"))
+                            if (id.StartsWith( "Param"))
                             {
                                 try
                                 {
-                                    int pno = Convert.ToInt32(content.Substring("Param".Length));
+                                    int pno = Convert.ToInt32(id.Substring("Param".Length));
                                     m_StringList[pno] = value;
                                 }
                                 catch
@@ -597,13 +597,13 @@ namespace Frm_ParamEdit
             // Matches an exact parameter number in column 0, or a substring of the name in column
             // 1. Repeating the same text continues from the last hit. New text restarts from the
             // top.
-            string inputreString = Microsoft.VisualBasic.Interaction.InputBox(m_dicContentString["NumberOrKeyword"], m_dicContentString["Search"], m_sLastSearchString, Location.X + 100, Location.Y + 100);
+            string inputString = Microsoft.VisualBasic.Interaction.InputBox(m_dicContentString["NumberOrKeyword"], m_dicContentString["Search"], m_sLastSearchString, Location.X + 100, Location.Y + 100);
             
-            if (inputreString != "")
+            if (inputString != "")
             {
-                if (m_sLastSearchString != inputreString)
+                if (m_sLastSearchString != inputString)
                 {
-                    m_sLastSearchString = inputreString;
+                    m_sLastSearchString = inputString;
                     m_nLastSearchRowNum = -1;
                 }
                 // The loop is bounded by m_intParamSize rather than the actual row count, so it
@@ -611,7 +611,7 @@ namespace Frm_ParamEdit
                 for (int i = m_nLastSearchRowNum + 1; i < m_intParamSize; i++)
                 {
 
-                    if (inputreString == (dataGridView1.Rows[i].Cells[0].Value).ToString() || (dataGridView1.Rows[i].Cells[1].Value).ToString().Contains(inputreString))
+                    if (inputString == (dataGridView1.Rows[i].Cells[0].Value).ToString() || (dataGridView1.Rows[i].Cells[1].Value).ToString().Contains(inputString))
                     {
                         dataGridView1.CurrentCell = dataGridView1.Rows[i].Cells[2];
                         m_nLastSearchRowNum = i;
@@ -977,7 +977,7 @@ namespace Frm_ParamEdit
         /// Maps the click height proportionally to a row index. For example, y = 250 on a 500 px
         /// bar with 10000 parameters gives row 5000.
         /// </summary>
-        private void panel1_MouseClick(object sender, MouseEventArgs e)
+        private void pnlDiffBar_MouseClick(object sender, MouseEventArgs e)
         {
             if(m_ParamFilePathName2 == null)
             {

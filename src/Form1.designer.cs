@@ -219,7 +219,7 @@ namespace Frm_ParamEdit
             this.pnlDiffBar.TabIndex = 7;
             this.pnlDiffBar.MouseLeave += new System.EventHandler(this.pnlDiffBar_MouseLeave);
             this.pnlDiffBar.MouseMove += new System.Windows.Forms.MouseEventHandler(this.pnlDiffBar_MouseMove);
-            this.pnlDiffBar.MouseClick += new System.Windows.Forms.MouseEventHandler(this.panel1_MouseClick);
+            this.pnlDiffBar.MouseClick += new System.Windows.Forms.MouseEventHandler(this.pnlDiffBar_MouseClick);
             // 
             // ParamNo
             // 
