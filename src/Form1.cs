@@ -59,8 +59,7 @@ namespace Frm_ParamEdit
         /// </summary>
         public Form1()
         {
-            AppDomain currentDomain = AppDomain.CurrentDomain;
-            currentDomain.AssemblyResolve += new ResolveEventHandler(currentDomain_AssemblyResolve);
+            AppDomain.CurrentDomain.AssemblyResolve += new ResolveEventHandler(currentDomain_AssemblyResolve);
             InitializeComponent();
         }
 
@@ -956,8 +955,8 @@ namespace Frm_ParamEdit
                             // Each row owns Height / m_intParamSize pixels of the bar. For
                             // example, with a bar height of 500 and 10000 parameters, row 2000
                             // sits at y = 100 with a 0.05 px pen.
-                            float lineHeight = (float)pnlDiffBar.Height / (float)m_intParamSize;
-                            float rY = (float)pnlDiffBar.Height * (float)e.RowIndex / (float)m_intParamSize;
+                            float lineHeight = (float)pnlDiffBar.Height / m_intParamSize;
+                            float rY = (float)pnlDiffBar.Height * e.RowIndex / m_intParamSize;
                             Pen pen = new Pen(Color.White, lineHeight);
                             g.DrawLine(pen,
                                 new PointF(0, rY),
@@ -983,8 +982,8 @@ namespace Frm_ParamEdit
             {
                 return;
             }
-            float fProportion = (float)e.Y / (float)pnlDiffBar.Height;
-            int intRowNumber = (int)((float)m_intParamSize * fProportion);
+            float fProportion = (float)e.Y / pnlDiffBar.Height;
+            int intRowNumber = (int)(m_intParamSize * fProportion);
             
             dataGridView1.CurrentCell = dataGridView1.Rows[intRowNumber].Cells[2];
         }
@@ -1004,8 +1003,8 @@ namespace Frm_ParamEdit
                 }
                 foreach (int row in m_listDifferentRows)
                 {
-                    float lineHeight = (float)pnlDiffBar.Height / (float)m_intParamSize;
-                    float rY = (float)pnlDiffBar.Height * (float)row / (float)m_intParamSize;
+                    float lineHeight = (float)pnlDiffBar.Height / m_intParamSize;
+                    float rY = (float)pnlDiffBar.Height * row / m_intParamSize;
                     Pen pen = new Pen(Color.Red, lineHeight);
                     g.DrawLine(pen,
                         new PointF(0, rY),
@@ -1026,10 +1025,9 @@ namespace Frm_ParamEdit
             {
                 return;
             }
-            float Mouse_Y = e.Y;
             // For example, with a 500 px bar and 10000 parameters, 22 rows give a 1.1 px tall
             // frame.
-            float rectHeight = (float)(pnlDiffBar.Height * ROWS_PER_PAGE) / (float)m_intParamSize;
+            float rectHeight = (float)(pnlDiffBar.Height * ROWS_PER_PAGE) / m_intParamSize;
             using (Graphics g = pnlDiffBar.CreateGraphics())
             {
                 float lineHeight = 2.0f;
@@ -1040,7 +1038,7 @@ namespace Frm_ParamEdit
                 }
                 drawDiffBar();
                 pen.Color = Color.Gray;
-                g.DrawRectangle(pen, 0, Mouse_Y - rectHeight / 2.0f, pnlDiffBar.Width, rectHeight);
+                g.DrawRectangle(pen, 0, e.Y - rectHeight / 2.0f, pnlDiffBar.Width, rectHeight);
                 pen.Dispose();
             }
             m_nLastDiffBarY = e.Y;
@@ -1055,7 +1053,7 @@ namespace Frm_ParamEdit
             using (Graphics g = pnlDiffBar.CreateGraphics())
             {
                 float lineHeight = 2.0f;
-                float rectHeight = (float)(pnlDiffBar.Height * ROWS_PER_PAGE) / (float)m_intParamSize;
+                float rectHeight = (float)(pnlDiffBar.Height * ROWS_PER_PAGE) / m_intParamSize;
                 Pen pen = new Pen(Color.White, lineHeight);
                 if (m_nLastDiffBarY != -1)
                 {
